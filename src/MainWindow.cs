@@ -5,6 +5,7 @@ using System.Xml;
 using System.Xml.Serialization;
 using System.Collections;
 using System.Collections.Generic;
+using System.Data;
 using System.ServiceProcess;
 using System.Data.SQLite;
 
@@ -12,6 +13,190 @@ namespace WebHistorian
 {
     public partial class MainWindow : Form
     {
+        #region Fields, settings and start
+
+        private MWHSettings currentSettings;
+        public static string MWH_SETTINGS_FILENAME = Path.GetDirectoryName(FilterWindow.MWH_FILTER_FILENAME) + "\\MWHSettings.xml";
+
+        // Base names of the export files, one per history type
+        private string webhistoryfilename = "WebHistory";
+        private string cookiehistoryfilename = "CookieHistory";
+        private string filedownloadhistoryfilename = "FileDownloadHistory";
+        private string formhistoryfilename = "FormHistory";
+
+        // File names of the history stores that FileScanComplete extracts
+        private static string[] ffHistoryFiles = { "places.sqlite", "cookies.sqlite", "downloads.sqlite", "formhistory.sqlite", "history.dat", "cookies.txt", "downloads.rdf" };
+        private static string[] chHistoryFiles = { "History", "Cookies", "Web Data", "Thumbnails", "Current Session", "Last Session" };
+        private static string[] sfHistoryFiles = { "History.plist", "History.xml", "Downloads.plist", "Cookies.plist" };
+
+        private ScanWindow scanWindow;
+        private ArrayList scanResultFiles = new ArrayList();
+        private string strSysAuditFile = "";
+        private string lastSearchBoxText = "";
+
+        private const int ThumbsPerPage = 10;
+        private int ThumbnailCount = 0;
+        private int ThumbnailCurrPage = 0;
+        private int ThumbnailMaxPage = 0;
+
+        /// <summary>
+        /// The settings kept between runs in MWH_SETTINGS_FILENAME. Null column lists show every
+        /// column.
+        /// </summary>
+        [XmlRoot("MWHSettings", IsNullable = false)]
+        public class MWHSettings
+        {
+            [XmlArray("WhColumns")]
+            public string[] WhColumns;
+            [XmlArray("ChColumns")]
+            public string[] ChColumns;
+            [XmlArray("DhColumns")]
+            public string[] DhColumns;
+            [XmlArray("FhColumns")]
+            public string[] FhColumns;
+            [XmlElement("ApplySearchAsFilter")]
+            public bool ApplySearchAsFilter;
+            [XmlElement("SaveSearchAsFilter")]
+            public bool SaveSearchAsFilter;
+            [XmlElement("ApplySearchesToAllDataSets")]
+            public bool ApplySearchesToAllDataSets;
+            [XmlElement("UtcOffset")]
+            public int UtcOffset;
+        }
+
+        public MainWindow()
+        {
+            InitializeComponent();
+
+            // The folders of the settings files are an installer's work; nothing else makes them.
+            foreach (string file in new string[] { MWH_SETTINGS_FILENAME, FilterWindow.MWH_FILTER_FILENAME, ScanWindow.MWH_SCAN_SETTINGS_FILENAME })
+                Directory.CreateDirectory(Path.GetDirectoryName(file));
+
+            if (!File.Exists(MWH_SETTINGS_FILENAME))
+                SetDefaultSettings();
+            LoadXmlSettingsFromFile();
+            ApplySettingsToForm();
+
+            // The thumbnail and system tabs are shown once there is something to show on them.
+            HistoryTabControl.TabPages.Remove(ThumbnailTabPage);
+            HistoryTabControl.TabPages.Remove(SystemTabPage);
+            UpdateStatusStripLabel();
+        }
+
+        /// <summary>
+        /// Finds among the scan's result files the system audit, whose items are SystemInfoItem
+        /// elements.
+        /// </summary>
+        void ProcessFiles(string[] files)
+        {
+            strSysAuditFile = "";
+            foreach (string file in files)
+            {
+                DataSet ds = new DataSet();
+                try
+                {
+                    ds.ReadXmlSchema(file);
+                }
+                catch (Exception)
+                {
+                    continue;
+                }
+                if (ds.Tables.Contains("SystemInfoItem"))
+                    strSysAuditFile = file;
+            }
+        }
+
+        /// <summary>
+        /// Shows each field of the system audit, name and value, on the System tab after the
+        /// history tabs.
+        /// </summary>
+        void LoadSystemAudit()
+        {
+            if (string.IsNullOrEmpty(strSysAuditFile))
+                return;
+
+            DataSet ds = new DataSet();
+            ds.ReadXml(strSysAuditFile);
+            SystemInfoListview.Items.Clear();
+            foreach (DataRow row in ds.Tables["SystemInfoItem"].Rows)
+            {
+                foreach (DataColumn col in ds.Tables["SystemInfoItem"].Columns)
+                {
+                    // Hidden columns are the keys that join the items to their container.
+                    if (col.ColumnMapping == MappingType.Hidden) continue;
+                    SystemInfoListview.Items.Add(new ListViewItem(new string[] { col.ColumnName, row[col].ToString() }));
+                }
+            }
+            if (!HistoryTabControl.TabPages.Contains(SystemTabPage))
+                HistoryTabControl.TabPages.Insert(4, SystemTabPage);
+        }
+
+        #endregion
+
+        #region Menu items
+
+        private void OpenFiles(string filter, bool convert)
+        {
+            OpenFileDialog of = new OpenFileDialog();
+            of.Filter = filter;
+            of.Multiselect = true;
+            if (of.ShowDialog() == DialogResult.OK) LoadDatabases(of.FileNames, convert);
+        }
+
+        private void openDatabasesToolStripMenuItem_Click(object sender, EventArgs e) {
+            OpenFiles("Converted databases (*.whdb)|*.whdb", false);
+        }
+
+        private void loadXmlResultsToolStripMenuItem_Click(object sender, EventArgs e) {
+            OpenFiles("XML result files (*.xml)|*.xml", true);
+        }
+
+        private void scanToolStripMenuItem_Click(object sender, EventArgs e) {
+            StartScan();
+        }
+
+        private void exportToolStripMenuItem_Click(object sender, EventArgs e) {
+            ExportDialog exportDialog = new ExportDialog();
+            exportDialog.ExportParentWindowCallback = ExportDialogCallback;
+            exportDialog.ShowDialog();
+        }
+
+        private void scrubXmlToolStripMenuItem_Click(object sender, EventArgs e) {
+            ExportScrubbedXML();
+        }
+
+        private void extractHistoryDataToolStripMenuItem_Click(object sender, EventArgs e) {
+            ExtractHistoryData();
+        }
+
+        private void exitToolStripMenuItem_Click(object sender, EventArgs e) {
+            Close();
+        }
+
+        private void clearAllFiltersToolStripMenuItem_Click(object sender, EventArgs e) {
+            ClearAllFilters();
+        }
+
+        private void applySearchAsFilterToolStripMenuItem_Click(object sender, EventArgs e) {
+            applySearchAsFilterToolStripMenuItem.Checked = !applySearchAsFilterToolStripMenuItem.Checked;
+            currentSettings.ApplySearchAsFilter = applySearchAsFilterToolStripMenuItem.Checked;
+            SaveSettings();
+        }
+
+        private void applySearchesToAllDataSetsToolStripMenuItem_Click(object sender, EventArgs e) {
+            applySearchesToAllDataSetsToolStripMenuItem.Checked = !applySearchesToAllDataSetsToolStripMenuItem.Checked;
+            currentSettings.ApplySearchesToAllDataSets = applySearchesToAllDataSetsToolStripMenuItem.Checked;
+            SaveSettings();
+        }
+
+        private void autosaveSearchesToFiltersToolStripMenuItem_Click(object sender, EventArgs e) {
+            autosaveSearchesToFiltersToolStripMenuItem.Checked = !autosaveSearchesToFiltersToolStripMenuItem.Checked;
+            currentSettings.SaveSearchAsFilter = autosaveSearchesToFiltersToolStripMenuItem.Checked;
+            SaveSettings();
+        }
+
+        #endregion
+
         #region Custom Filter, Column Controls
 
         private void ColumnsButton_Click(object sender, EventArgs e) {

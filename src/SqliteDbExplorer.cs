@@ -79,7 +79,7 @@ namespace WebHistorian
 
             SQLiteDataReader sqlite_data = sqlite_cmd.ExecuteReader();
 
-            if (!sqlite_data.HasRows)
+            if (!sqlite_data.Read())
             {
                 sqlite_data.Close();
                 conn.Close();
@@ -161,7 +161,7 @@ namespace WebHistorian
 
             SQLiteDataReader sqlite_data = sqlite_cmd.ExecuteReader();
 
-            if (!sqlite_data.HasRows)
+            if (!sqlite_data.Read())
                 return 0;
 
             rowCount = int.Parse(sqlite_data.GetValue(0).ToString());
@@ -189,7 +189,7 @@ namespace WebHistorian
 
             SQLiteDataReader sqlite_data = sqlite_cmd.ExecuteReader();
 
-            if (!sqlite_data.HasRows)
+            if (!sqlite_data.Read())
                 return 0;
 
             rowCount = int.Parse(sqlite_data.GetValue(0).ToString());
@@ -211,7 +211,7 @@ namespace WebHistorian
 
             SQLiteDataReader sqlite_data = sqlite_cmd.ExecuteReader();
 
-            if (!sqlite_data.HasRows)
+            if (!sqlite_data.Read())
                 return 0;
 
             rowCount = int.Parse(sqlite_data.GetValue(0).ToString());

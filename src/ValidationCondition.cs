@@ -1,6 +1,6 @@
 namespace WebHistorian
 {
-   public abstract class ValidationCondition
+   public abstract class ValidationConditionBase
    {
       public  virtual bool Verify (string paramName, string paramValue)
       {
