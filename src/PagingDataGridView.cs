@@ -156,13 +156,21 @@ namespace WebHistorian
             DataTable page = GetDataTable(sql);
             ShiftLocalTimes(page);
             DataSource = page;
+        }
 
+        /// <summary>
+        /// The columns are made anew whenever the grid binds, also when its tab is first shown, so
+        /// their settings are applied after each binding.
+        /// </summary>
+        protected override void OnDataBindingComplete(DataGridViewBindingCompleteEventArgs e)
+        {
             foreach (DataGridViewColumn col in Columns)
                 col.SortMode = DataGridViewColumnSortMode.Programmatic;
-            if (string.IsNullOrEmpty(explorer.sortQuery) && Columns.Contains(explorer.defaultSortColumn))
+            if (explorer != null && string.IsNullOrEmpty(explorer.sortQuery) && Columns.Contains(explorer.defaultSortColumn))
                 Columns[explorer.defaultSortColumn].HeaderCell.SortGlyphDirection = SortOrder.Ascending;
             SetVisibleColumns(visibleColumns);
             FlagLocalTimeColumns();
+            base.OnDataBindingComplete(e);
         }
 
         #endregion

@@ -1206,17 +1206,20 @@ namespace WebHistorian
                 // radio button, mirroring the check in ValidateScanSettings.
                 if (Path.HasExtension(scanSettings.PathToHistoryFiles))
                 {
+                    HistoryFileRadio.Checked = true;
                     ToggleRadioButtons(true, false, false);
                     HistoryFile.Text = scanSettings.PathToHistoryFiles;
                 }
                 else
                 {
+                    ProfilesFolderRadio.Checked = true;
                     ToggleRadioButtons(false, true, false);
                     ProfilesFolder.Text = scanSettings.PathToHistoryFiles;
                 }
             }
             else
             {
+                ScanMyLocalSystem.Checked = true;
                 ToggleRadioButtons(false, false, true);
             }
 
