@@ -342,9 +342,9 @@ namespace WebHistorian
             // MainToolStrip
             // 
             this.MainToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolstripClearSortButton,
             this.searchLabel,
-            this.searchBox,
-            this.toolstripClearSortButton});
+            this.searchBox});
             this.MainToolStrip.Location = new System.Drawing.Point(0, 24);
             this.MainToolStrip.Name = "MainToolStrip";
             this.MainToolStrip.Size = new System.Drawing.Size(1000, 25);
@@ -359,6 +359,8 @@ namespace WebHistorian
             // 
             this.searchBox.Name = "searchBox";
             this.searchBox.Size = new System.Drawing.Size(250, 25);
+            // Mono sizes a tool strip text box to its text, so an empty box needs a minimum width.
+            this.searchBox.TextBox.MinimumSize = new System.Drawing.Size(250, 0);
             this.searchBox.ToolTipText = "Type the text to search for and press Enter; an empty search clears it";
             this.searchBox.Click += new System.EventHandler(this.searchBox_Click);
             this.searchBox.Leave += new System.EventHandler(this.searchBox_Leave);
@@ -491,6 +493,7 @@ namespace WebHistorian
             // 
             this.WhNavPos.Name = "WhNavPos";
             this.WhNavPos.Size = new System.Drawing.Size(50, 25);
+            this.WhNavPos.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
             this.WhNavPos.ToolTipText = "Type a page number and press Enter";
             this.WhNavPos.Leave += new System.EventHandler(this.WhNavPos_Leave);
             this.WhNavPos.KeyUp += new System.Windows.Forms.KeyEventHandler(this.WhNavPos_KeyUp);
@@ -607,6 +610,7 @@ namespace WebHistorian
             // 
             this.ChNavPos.Name = "ChNavPos";
             this.ChNavPos.Size = new System.Drawing.Size(50, 25);
+            this.ChNavPos.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
             this.ChNavPos.ToolTipText = "Type a page number and press Enter";
             this.ChNavPos.Leave += new System.EventHandler(this.ChNavPos_Leave);
             this.ChNavPos.KeyUp += new System.Windows.Forms.KeyEventHandler(this.ChNavPos_KeyUp);
@@ -723,6 +727,7 @@ namespace WebHistorian
             // 
             this.DhNavPos.Name = "DhNavPos";
             this.DhNavPos.Size = new System.Drawing.Size(50, 25);
+            this.DhNavPos.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
             this.DhNavPos.ToolTipText = "Type a page number and press Enter";
             this.DhNavPos.Leave += new System.EventHandler(this.DhNavPos_Leave);
             this.DhNavPos.KeyUp += new System.Windows.Forms.KeyEventHandler(this.DhNavPos_KeyUp);
@@ -839,6 +844,7 @@ namespace WebHistorian
             // 
             this.FhNavPos.Name = "FhNavPos";
             this.FhNavPos.Size = new System.Drawing.Size(50, 25);
+            this.FhNavPos.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
             this.FhNavPos.ToolTipText = "Type a page number and press Enter";
             this.FhNavPos.Leave += new System.EventHandler(this.FhNavPos_Leave);
             this.FhNavPos.KeyUp += new System.Windows.Forms.KeyEventHandler(this.FhNavPos_KeyUp);
@@ -1001,6 +1007,7 @@ namespace WebHistorian
             // 
             this.thumbPos.Name = "thumbPos";
             this.thumbPos.Size = new System.Drawing.Size(50, 25);
+            this.thumbPos.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
             this.thumbPos.ToolTipText = "Type a page number and press Enter";
             this.thumbPos.Leave += new System.EventHandler(this.thumbPos_Leave);
             this.thumbPos.KeyUp += new System.Windows.Forms.KeyEventHandler(this.thumbPos_KeyUp);
