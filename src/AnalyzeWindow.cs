@@ -69,7 +69,7 @@ namespace WebHistorian
                 visitsPerDay[row["day"].ToString()] = Convert.ToInt32(row["visits"]);
             }
 
-            BarGraph graph = new BarGraph(300, 60, 15, 5);
+            BarGraph graph = new BarGraph(500, 60, 15, 5);
             DateTime first = DateTime.Parse(data.Rows[0]["day"].ToString());
             DateTime last = DateTime.Parse(data.Rows[data.Rows.Count - 1]["day"].ToString());
             for (DateTime day = first; day <= last; day = day.AddDays(1))
@@ -102,7 +102,7 @@ namespace WebHistorian
             this.GraphPanel.Dock = DockStyle.Fill;
             this.GraphPanel.Location = new Point(0, 0);
             this.GraphPanel.Name = "GraphPanel";
-            this.GraphPanel.Size = new Size(834, 400);
+            this.GraphPanel.Size = new Size(834, 600);
             this.GraphPanel.TabIndex = 0;
             // 
             // GraphPictureBox
@@ -119,7 +119,7 @@ namespace WebHistorian
             this.MessageLabel.Dock = DockStyle.Fill;
             this.MessageLabel.Location = new Point(0, 0);
             this.MessageLabel.Name = "MessageLabel";
-            this.MessageLabel.Size = new Size(834, 400);
+            this.MessageLabel.Size = new Size(834, 600);
             this.MessageLabel.TabIndex = 1;
             this.MessageLabel.TextAlign = ContentAlignment.MiddleCenter;
             this.MessageLabel.Visible = false;
@@ -128,7 +128,7 @@ namespace WebHistorian
             // 
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.ClientSize = new Size(834, 400);
+            this.ClientSize = new Size(834, 600);
             this.Controls.Add(this.MessageLabel);
             this.Controls.Add(this.GraphPanel);
             this.MinimizeBox = false;

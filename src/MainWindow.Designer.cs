@@ -361,7 +361,6 @@ namespace WebHistorian
             this.searchBox.Size = new System.Drawing.Size(250, 25);
             // Mono sizes a tool strip text box to its text, so an empty box needs a minimum width.
             this.searchBox.TextBox.MinimumSize = new System.Drawing.Size(250, 0);
-            this.searchBox.ToolTipText = "Type the text to search for and press Enter; an empty search clears it";
             this.searchBox.Click += new System.EventHandler(this.searchBox_Click);
             this.searchBox.Leave += new System.EventHandler(this.searchBox_Leave);
             this.searchBox.KeyUp += new System.Windows.Forms.KeyEventHandler(this.searchBox_KeyUp);
@@ -494,7 +493,6 @@ namespace WebHistorian
             this.WhNavPos.Name = "WhNavPos";
             this.WhNavPos.Size = new System.Drawing.Size(50, 25);
             this.WhNavPos.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
-            this.WhNavPos.ToolTipText = "Type a page number and press Enter";
             this.WhNavPos.Leave += new System.EventHandler(this.WhNavPos_Leave);
             this.WhNavPos.KeyUp += new System.Windows.Forms.KeyEventHandler(this.WhNavPos_KeyUp);
             // 
@@ -611,7 +609,6 @@ namespace WebHistorian
             this.ChNavPos.Name = "ChNavPos";
             this.ChNavPos.Size = new System.Drawing.Size(50, 25);
             this.ChNavPos.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
-            this.ChNavPos.ToolTipText = "Type a page number and press Enter";
             this.ChNavPos.Leave += new System.EventHandler(this.ChNavPos_Leave);
             this.ChNavPos.KeyUp += new System.Windows.Forms.KeyEventHandler(this.ChNavPos_KeyUp);
             // 
@@ -728,7 +725,6 @@ namespace WebHistorian
             this.DhNavPos.Name = "DhNavPos";
             this.DhNavPos.Size = new System.Drawing.Size(50, 25);
             this.DhNavPos.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
-            this.DhNavPos.ToolTipText = "Type a page number and press Enter";
             this.DhNavPos.Leave += new System.EventHandler(this.DhNavPos_Leave);
             this.DhNavPos.KeyUp += new System.Windows.Forms.KeyEventHandler(this.DhNavPos_KeyUp);
             // 
@@ -845,7 +841,6 @@ namespace WebHistorian
             this.FhNavPos.Name = "FhNavPos";
             this.FhNavPos.Size = new System.Drawing.Size(50, 25);
             this.FhNavPos.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
-            this.FhNavPos.ToolTipText = "Type a page number and press Enter";
             this.FhNavPos.Leave += new System.EventHandler(this.FhNavPos_Leave);
             this.FhNavPos.KeyUp += new System.Windows.Forms.KeyEventHandler(this.FhNavPos_KeyUp);
             // 
@@ -1008,7 +1003,6 @@ namespace WebHistorian
             this.thumbPos.Name = "thumbPos";
             this.thumbPos.Size = new System.Drawing.Size(50, 25);
             this.thumbPos.TextBox.MinimumSize = new System.Drawing.Size(50, 0);
-            this.thumbPos.ToolTipText = "Type a page number and press Enter";
             this.thumbPos.Leave += new System.EventHandler(this.thumbPos_Leave);
             this.thumbPos.KeyUp += new System.Windows.Forms.KeyEventHandler(this.thumbPos_KeyUp);
             // 
