@@ -442,6 +442,8 @@ namespace WebHistorian
             this.WHQuickFilterDropDown.Dock = System.Windows.Forms.DockStyle.Top;
             this.WHQuickFilterDropDown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.WHQuickFilterDropDown.Enabled = false;
+            this.WHQuickFilterDropDown.Items.AddRange(new object[] {
+            "(My Filters)"});
             this.WHQuickFilterDropDown.Location = new System.Drawing.Point(0, 25);
             this.WHQuickFilterDropDown.Name = "WHQuickFilterDropDown";
             this.WHQuickFilterDropDown.Size = new System.Drawing.Size(992, 21);
@@ -558,6 +560,8 @@ namespace WebHistorian
             this.CHQuickFilterDropDown.Dock = System.Windows.Forms.DockStyle.Top;
             this.CHQuickFilterDropDown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.CHQuickFilterDropDown.Enabled = false;
+            this.CHQuickFilterDropDown.Items.AddRange(new object[] {
+            "(My Filters)"});
             this.CHQuickFilterDropDown.Location = new System.Drawing.Point(0, 25);
             this.CHQuickFilterDropDown.Name = "CHQuickFilterDropDown";
             this.CHQuickFilterDropDown.Size = new System.Drawing.Size(992, 21);
@@ -674,6 +678,8 @@ namespace WebHistorian
             this.DHQuickFilterDropDown.Dock = System.Windows.Forms.DockStyle.Top;
             this.DHQuickFilterDropDown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.DHQuickFilterDropDown.Enabled = false;
+            this.DHQuickFilterDropDown.Items.AddRange(new object[] {
+            "(My Filters)"});
             this.DHQuickFilterDropDown.Location = new System.Drawing.Point(0, 25);
             this.DHQuickFilterDropDown.Name = "DHQuickFilterDropDown";
             this.DHQuickFilterDropDown.Size = new System.Drawing.Size(992, 21);
@@ -790,6 +796,8 @@ namespace WebHistorian
             this.FHQuickFilterDropDown.Dock = System.Windows.Forms.DockStyle.Top;
             this.FHQuickFilterDropDown.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
             this.FHQuickFilterDropDown.Enabled = false;
+            this.FHQuickFilterDropDown.Items.AddRange(new object[] {
+            "(My Filters)"});
             this.FHQuickFilterDropDown.Location = new System.Drawing.Point(0, 25);
             this.FHQuickFilterDropDown.Name = "FHQuickFilterDropDown";
             this.FHQuickFilterDropDown.Size = new System.Drawing.Size(992, 21);

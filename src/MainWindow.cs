@@ -372,9 +372,10 @@ namespace WebHistorian
                 // millisecond can still collide.
                 FilterWindow_webHistoryFilter.filterName = searchString + "-" + DateTime.Now.Millisecond.ToString();
                 foreach(DataGridViewColumn searchColumn in WebHistoryDataGridView.Columns) {
-                    // Only string-typed columns take part, so a CONTAINS match never runs against
-                    // numeric or date columns. A grid with no string columns gives empty arrays.
-                    if(searchColumn.ValueType != typeof(string)) continue;
+                    // Only string-typed columns that are not date fields take part, so a CONTAINS
+                    // match never runs against numeric or date columns (a date field's filter value
+                    // must be a range). A grid with no such columns gives empty arrays.
+                    if(searchColumn.ValueType != typeof(string) || FilterWindow.IsDateField(searchColumn.Name)) continue;
                     stringFields.Add(searchColumn.Name);
                 }
                 FilterWindow_webHistoryFilter.fieldNameArray = stringFields.ToArray();
@@ -394,7 +395,7 @@ namespace WebHistorian
                 FilterWindow_cookieHistoryFilter.historyItem = "CookieHistoryDataGridView";
                 FilterWindow_cookieHistoryFilter.filterName = searchString + "-" + DateTime.Now.Millisecond.ToString();
                 foreach(DataGridViewColumn searchColumn in CookieHistoryDataGridView.Columns) {
-                    if(searchColumn.ValueType != typeof(string)) continue;
+                    if(searchColumn.ValueType != typeof(string) || FilterWindow.IsDateField(searchColumn.Name)) continue;
                     stringFields.Add(searchColumn.Name);
                 }
                 FilterWindow_cookieHistoryFilter.fieldNameArray = stringFields.ToArray();
@@ -412,7 +413,7 @@ namespace WebHistorian
                 FilterWindow_downloadHistoryFilter.historyItem = "FileDownloadHistoryDataGridView";
                 FilterWindow_downloadHistoryFilter.filterName = searchString + "-" + DateTime.Now.Millisecond.ToString();
                 foreach(DataGridViewColumn searchColumn in FileDownloadHistoryDataGridView.Columns) {
-                    if(searchColumn.ValueType != typeof(string)) continue;
+                    if(searchColumn.ValueType != typeof(string) || FilterWindow.IsDateField(searchColumn.Name)) continue;
                     stringFields.Add(searchColumn.Name);
                 }
                 FilterWindow_downloadHistoryFilter.fieldNameArray = stringFields.ToArray();
@@ -430,7 +431,7 @@ namespace WebHistorian
                 FilterWindow_formHistoryFilter.historyItem = "FormHistoryDataGridView";
                 FilterWindow_formHistoryFilter.filterName = searchString + "-" + DateTime.Now.Millisecond.ToString();
                 foreach(DataGridViewColumn searchColumn in FormHistoryDataGridView.Columns) {
-                    if(searchColumn.ValueType != typeof(string)) continue;
+                    if(searchColumn.ValueType != typeof(string) || FilterWindow.IsDateField(searchColumn.Name)) continue;
                     stringFields.Add(searchColumn.Name);
                 }
                 FilterWindow_formHistoryFilter.fieldNameArray = stringFields.ToArray();
