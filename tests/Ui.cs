@@ -18,20 +18,19 @@ namespace Security.Tests
     /// </summary>
     internal static class Ui
     {
-        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+        private const BindingFlags Any = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
 
         public static readonly string[] UrlColumns = { "URL", "PageTitle", "VisitCount", "LastVisitDate", "Username", "VisitType", "Thumbnail" };
         public static readonly string[] CookieColumns = { "HostName", "CookiePath", "CookieName", "CookieValue", "CreationDate" };
 
         /// <summary>
-        /// Calls a method, private or not; a Type as target calls a static one.
+        /// Calls a method, private or not, and throws what it throws.
         /// </summary>
         public static object Call(object target, string name, params object[] args)
         {
-            Type type = target as Type ?? target.GetType();
             try
             {
-                return type.GetMethod(name, Any).Invoke(target is Type ? null : target, args);
+                return target.GetType().GetMethod(name, Any).Invoke(target, args);
             }
             catch (TargetInvocationException e)
             {
