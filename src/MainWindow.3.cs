@@ -858,9 +858,9 @@ namespace WebHistorian
 					string selectedpath = fdr.SelectedPath;
 					foreach( string vf in (string[])validFiles.ToArray(typeof(string)) )
 					{
-						string[] components = vf.Split(new char[]{'\\'});
+						string[] components = vf.Split(new char[]{'\\', '/'});
 						string currpath = selectedpath;
-						// Starting at 1 skips the drive component, e.g. "C:". The source folder
+						// Starting at 1 skips the drive component, e.g. "C:" (empty before a leading "/"). The source folder
 						// tree is recreated under the destination, stopping at the file name.
 						for( int i=1; i<components.Length; i++ )
 						{
@@ -921,7 +921,7 @@ namespace WebHistorian
 							}
 						}
 						//Here we copy the actual history file, after we've made sure that the output directory exists
-						string outname = vf.Replace( Directory.GetDirectoryRoot(vf), selectedpath + "\\" );
+						string outname = selectedpath + "\\" + vf.Substring( Directory.GetDirectoryRoot(vf).Length );
 						try
 						{
 							// The copy overwrites, so a repeated extraction into the same place
