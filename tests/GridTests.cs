@@ -130,6 +130,8 @@ namespace Security.Tests
             using (MainWindow window = Ui.NewMainWindow())
             {
                 Ui.Call(window, "LoadDatabases", new[] { db }, false);
+                // The lists of the grids with no data hold only their placeholder, which clearing selects.
+                Ui.Call(window, "ClearAllFilters");
                 PagingDataGridView web = Ui.Grid(window, "WebHistory");
                 FilterWindow.MWHFilters saved = new FilterWindow.MWHFilters();
                 saved.filters = new[]

@@ -112,6 +112,26 @@ namespace Security.Tests
         }
 
         [Fact]
+        public void FinishedScanLoadsItsResultsAndShowsTheSystemAuditOnItsOwnTab()
+        {
+            string dir = ConversionTests.NewDir();
+            string urls = Ui.WriteResult(dir, "UrlHistoryItem", Ui.UrlColumns, Ui.Sites());
+            string audit = Ui.WriteResult(dir, "SystemInfoItem", new[] { "MachineName", "OS" }, new[] { new[] { "box1", "Linux" } });
+            using (MainWindow window = Ui.NewMainWindow())
+            {
+                Ui.Set(window, "scanResultFiles", new ArrayList { urls, audit });
+                Ui.Call(window, "ScanFinished");
+
+                Assert.Equal(3, Ui.Grid(window, "WebHistory").GetRowCount());
+                TabControl tabs = Ui.Get<TabControl>(window, "HistoryTabControl");
+                Assert.Equal("System", tabs.TabPages[4].Text);
+                ListView facts = Ui.Get<ListView>(window, "SystemInfoListview");
+                Assert.Equal(new[] { "MachineName=box1", "OS=Linux" }, facts.Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[1].Text));
+                Assert.Empty(Directory.GetFiles(dir, "SystemInfoItem*.whdb"));
+            }
+        }
+
+        [Fact]
         public void ExtractScanCollectsEveryFileUnderTheRootButNotThroughLinks()
         {
             string root = ConversionTests.NewDir();
