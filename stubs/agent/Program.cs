@@ -17,7 +17,7 @@ using System.Reflection;
 using System.Text;
 using System.Xml;
 
-namespace WebHistorian.AgentStandIn
+namespace AgentStandIn
 {
     internal static class Program
     {
