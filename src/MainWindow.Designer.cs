@@ -16,7 +16,7 @@ namespace WebHistorian
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            this.MainMenuStrip_ = new System.Windows.Forms.MenuStrip();
+            this.menuStrip1 = new System.Windows.Forms.MenuStrip();
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.openDatabasesToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.loadXmlResultsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -41,11 +41,11 @@ namespace WebHistorian
             this.applySearchAsFilterToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.applySearchesToAllDataSetsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.autosaveSearchesToFiltersToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.MainToolStrip = new System.Windows.Forms.ToolStrip();
+            this.toolStrip1 = new System.Windows.Forms.ToolStrip();
             this.searchLabel = new System.Windows.Forms.ToolStripLabel();
             this.searchBox = new System.Windows.Forms.ToolStripTextBox();
             this.toolstripClearSortButton = new System.Windows.Forms.ToolStripButton();
-            this.MainStatusStrip = new System.Windows.Forms.StatusStrip();
+            this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.toolStripStatusLabel1 = new System.Windows.Forms.ToolStripStatusLabel();
             this.SortStatusLabel = new System.Windows.Forms.ToolStripStatusLabel();
             this.HistoryTabControl = new System.Windows.Forms.TabControl();
@@ -116,9 +116,9 @@ namespace WebHistorian
             this.thumbCountLabel = new System.Windows.Forms.ToolStripLabel();
             this.thumbNext = new System.Windows.Forms.ToolStripButton();
             this.thumbLast = new System.Windows.Forms.ToolStripButton();
-            this.MainMenuStrip_.SuspendLayout();
-            this.MainToolStrip.SuspendLayout();
-            this.MainStatusStrip.SuspendLayout();
+            this.menuStrip1.SuspendLayout();
+            this.toolStrip1.SuspendLayout();
+            this.statusStrip1.SuspendLayout();
             this.HistoryTabControl.SuspendLayout();
             this.WebHistoryTabPage.SuspendLayout();
             this.CookieHistoryTabPage.SuspendLayout();
@@ -138,17 +138,17 @@ namespace WebHistorian
             ((System.ComponentModel.ISupportInitialize)(this.FHBindingNavigator)).BeginInit();
             this.SuspendLayout();
             // 
-            // MainMenuStrip_
+            // menuStrip1
             // 
-            this.MainMenuStrip_.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
             this.viewToolStripMenuItem,
             this.toolsToolStripMenuItem,
             this.settingsToolStripMenuItem});
-            this.MainMenuStrip_.Location = new System.Drawing.Point(0, 0);
-            this.MainMenuStrip_.Name = "MainMenuStrip_";
-            this.MainMenuStrip_.Size = new System.Drawing.Size(1000, 24);
-            this.MainMenuStrip_.TabIndex = 0;
+            this.menuStrip1.Location = new System.Drawing.Point(0, 0);
+            this.menuStrip1.Name = "menuStrip1";
+            this.menuStrip1.Size = new System.Drawing.Size(1000, 24);
+            this.menuStrip1.TabIndex = 0;
             // 
             // fileToolStripMenuItem
             // 
@@ -202,7 +202,7 @@ namespace WebHistorian
             // extractHistoryDataToolStripMenuItem
             // 
             this.extractHistoryDataToolStripMenuItem.Name = "extractHistoryDataToolStripMenuItem";
-            this.extractHistoryDataToolStripMenuItem.Text = "E&xtract history data...";
+            this.extractHistoryDataToolStripMenuItem.Text = "Extract &history data...";
             this.extractHistoryDataToolStripMenuItem.Click += new System.EventHandler(this.extractHistoryDataToolStripMenuItem_Click);
             // 
             // toolStripSeparator2
@@ -339,16 +339,16 @@ namespace WebHistorian
             this.autosaveSearchesToFiltersToolStripMenuItem.Text = "Auto&save searches to filters";
             this.autosaveSearchesToFiltersToolStripMenuItem.Click += new System.EventHandler(this.autosaveSearchesToFiltersToolStripMenuItem_Click);
             // 
-            // MainToolStrip
+            // toolStrip1
             // 
-            this.MainToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.toolStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolstripClearSortButton,
             this.searchLabel,
             this.searchBox});
-            this.MainToolStrip.Location = new System.Drawing.Point(0, 24);
-            this.MainToolStrip.Name = "MainToolStrip";
-            this.MainToolStrip.Size = new System.Drawing.Size(1000, 25);
-            this.MainToolStrip.TabIndex = 1;
+            this.toolStrip1.Location = new System.Drawing.Point(0, 24);
+            this.toolStrip1.Name = "toolStrip1";
+            this.toolStrip1.Size = new System.Drawing.Size(1000, 25);
+            this.toolStrip1.TabIndex = 1;
             // 
             // searchLabel
             // 
@@ -373,15 +373,15 @@ namespace WebHistorian
             this.toolstripClearSortButton.Text = "Clear sort";
             this.toolstripClearSortButton.Click += new System.EventHandler(this.toolstripClearSortButton_Click);
             // 
-            // MainStatusStrip
+            // statusStrip1
             // 
-            this.MainStatusStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.statusStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.toolStripStatusLabel1,
             this.SortStatusLabel});
-            this.MainStatusStrip.Location = new System.Drawing.Point(0, 678);
-            this.MainStatusStrip.Name = "MainStatusStrip";
-            this.MainStatusStrip.Size = new System.Drawing.Size(1000, 22);
-            this.MainStatusStrip.TabIndex = 2;
+            this.statusStrip1.Location = new System.Drawing.Point(0, 678);
+            this.statusStrip1.Name = "statusStrip1";
+            this.statusStrip1.Size = new System.Drawing.Size(1000, 22);
+            this.statusStrip1.TabIndex = 2;
             // 
             // toolStripStatusLabel1
             // 
@@ -1039,10 +1039,10 @@ namespace WebHistorian
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
             this.ClientSize = new System.Drawing.Size(1000, 700);
             this.Controls.Add(this.HistoryTabControl);
-            this.Controls.Add(this.MainStatusStrip);
-            this.Controls.Add(this.MainToolStrip);
-            this.Controls.Add(this.MainMenuStrip_);
-            this.MainMenuStrip = this.MainMenuStrip_;
+            this.Controls.Add(this.statusStrip1);
+            this.Controls.Add(this.toolStrip1);
+            this.Controls.Add(this.menuStrip1);
+            this.MainMenuStrip = this.menuStrip1;
             this.Name = "MainWindow";
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Security";
@@ -1054,12 +1054,12 @@ namespace WebHistorian
             ((System.ComponentModel.ISupportInitialize)(this.CHBindingNavigator)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.DHBindingNavigator)).EndInit();
             ((System.ComponentModel.ISupportInitialize)(this.FHBindingNavigator)).EndInit();
-            this.MainMenuStrip_.ResumeLayout(false);
-            this.MainMenuStrip_.PerformLayout();
-            this.MainToolStrip.ResumeLayout(false);
-            this.MainToolStrip.PerformLayout();
-            this.MainStatusStrip.ResumeLayout(false);
-            this.MainStatusStrip.PerformLayout();
+            this.menuStrip1.ResumeLayout(false);
+            this.menuStrip1.PerformLayout();
+            this.toolStrip1.ResumeLayout(false);
+            this.toolStrip1.PerformLayout();
+            this.statusStrip1.ResumeLayout(false);
+            this.statusStrip1.PerformLayout();
             this.HistoryTabControl.ResumeLayout(false);
             this.HistoryTabControl.PerformLayout();
             this.WebHistoryTabPage.ResumeLayout(false);
@@ -1084,7 +1084,7 @@ namespace WebHistorian
 
         #endregion
 
-        private System.Windows.Forms.MenuStrip MainMenuStrip_;
+        private System.Windows.Forms.MenuStrip menuStrip1;
         private System.Windows.Forms.ToolStripMenuItem fileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem openDatabasesToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem loadXmlResultsToolStripMenuItem;
@@ -1109,11 +1109,11 @@ namespace WebHistorian
         private System.Windows.Forms.ToolStripMenuItem applySearchAsFilterToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem applySearchesToAllDataSetsToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem autosaveSearchesToFiltersToolStripMenuItem;
-        private System.Windows.Forms.ToolStrip MainToolStrip;
+        private System.Windows.Forms.ToolStrip toolStrip1;
         private System.Windows.Forms.ToolStripLabel searchLabel;
         private System.Windows.Forms.ToolStripTextBox searchBox;
         private System.Windows.Forms.ToolStripButton toolstripClearSortButton;
-        private System.Windows.Forms.StatusStrip MainStatusStrip;
+        private System.Windows.Forms.StatusStrip statusStrip1;
         private System.Windows.Forms.ToolStripStatusLabel toolStripStatusLabel1;
         private System.Windows.Forms.ToolStripStatusLabel SortStatusLabel;
         private System.Windows.Forms.TabControl HistoryTabControl;
