@@ -24,6 +24,8 @@ namespace AgentStandIn
         private static readonly string OwnFolder = FindOwnFolder();
         private static readonly string LogPath = Path.Combine(OwnFolder, "MIRAgent.log");
         private static readonly DateTime Epoch = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
+        // UTC ISO-8601 text ending in Z, the form the program's filter SQL reads.
+        private const string UtcDateFormat = "yyyy-MM-dd'T'HH:mm:ss'Z'";
 
         private static readonly string[] UrlColumns = { "URL", "PageTitle", "VisitCount", "LastVisitDate", "VisitType", "VisitFrom", "Username", "BrowserName", "BrowserVersion", "Profile", "Hidden", "Typed", "Thumbnail", "IndexedContent" };
         private static readonly string[] CookieColumns = { "HostName", "CookiePath", "CookieName", "CookieValue", "CreationDate", "ExpirationDate", "LastAccessedDate", "IsSecure", "IsHttpOnly", "Username", "BrowserName", "Profile" };
@@ -71,7 +73,7 @@ namespace AgentStandIn
                 return Usage("Both -o and -script are required.");
             }
 
-            Log("Scanning agent stand-in started at " + DateTime.UtcNow.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture));
+            Log("Scanning agent stand-in started at " + DateTime.UtcNow.ToString(UtcDateFormat, CultureInfo.InvariantCulture));
             XmlDocument job = new XmlDocument();
             try
             {
@@ -405,7 +407,7 @@ namespace AgentStandIn
                 Environment.UserName, Environment.UserDomainName, Environment.ProcessorCount.ToString(CultureInfo.InvariantCulture),
                 Environment.Is64BitOperatingSystem ? "True" : "False", Environment.Version.ToString(),
                 uptime.ToString(@"d\.hh\:mm\:ss", CultureInfo.InvariantCulture), TimeZoneInfo.Local.Id,
-                DateTime.UtcNow.ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture));
+                DateTime.UtcNow.ToString(UtcDateFormat, CultureInfo.InvariantCulture));
             return items;
         }
 
@@ -490,7 +492,7 @@ namespace AgentStandIn
             {
                 return "";
             }
-            return Epoch.AddTicks(value * ticksPerUnit).ToString("yyyy-MM-dd'T'HH:mm:ss'Z'", CultureInfo.InvariantCulture);
+            return Epoch.AddTicks(value * ticksPerUnit).ToString(UtcDateFormat, CultureInfo.InvariantCulture);
         }
 
         /// <summary>
