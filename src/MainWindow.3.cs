@@ -193,8 +193,8 @@ namespace WebHistorian
 		#region Private event handlers
 
 		/// <summary>
-		/// The first saved filter with the selected name is applied. A filter that fails validation
-		/// leaves the grid unchanged.
+		/// The saved filter with the selected name that belongs to this grid is applied. A filter
+		/// that fails validation leaves the grid unchanged.
 		/// </summary>
 		private void WHQuickFilterDropDown_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
@@ -206,7 +206,7 @@ namespace WebHistorian
 			{
 				foreach( FilterWindow.MWHFilter mf in currfilters.filters )
 				{
-					if( mf.filterName == selectedfilter )
+					if( mf.filterName == selectedfilter && mf.historyItem == WebHistoryDataGridView.Name )
 					{
 						if( !IsValidFilter(WebHistoryDataGridView, mf) )
 							return;
@@ -228,7 +228,7 @@ namespace WebHistorian
 			{
 				foreach( FilterWindow.MWHFilter mf in currfilters.filters )
 				{
-					if( mf.filterName == selectedfilter )
+					if( mf.filterName == selectedfilter && mf.historyItem == CookieHistoryDataGridView.Name )
 					{
 						if( !IsValidFilter(CookieHistoryDataGridView, mf) )
 							return;
@@ -250,7 +250,7 @@ namespace WebHistorian
 			{
 				foreach( FilterWindow.MWHFilter mf in currfilters.filters )
 				{
-					if( mf.filterName == selectedfilter )
+					if( mf.filterName == selectedfilter && mf.historyItem == FileDownloadHistoryDataGridView.Name )
 					{
 						if( !IsValidFilter(FileDownloadHistoryDataGridView, mf) )
 							return;
@@ -272,7 +272,7 @@ namespace WebHistorian
 			{
 				foreach( FilterWindow.MWHFilter mf in currfilters.filters )
 				{
-					if( mf.filterName == selectedfilter )
+					if( mf.filterName == selectedfilter && mf.historyItem == FormHistoryDataGridView.Name )
 					{
 						if( !IsValidFilter(FormHistoryDataGridView, mf) )
 							return;

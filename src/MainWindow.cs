@@ -108,12 +108,15 @@ namespace WebHistorian
 
         /// <summary>
         /// Shows each field of the system audit, name and value, on the System tab after the
-        /// history tabs.
+        /// history tabs; with no audit, the System tab is taken out.
         /// </summary>
         void LoadSystemAudit()
         {
             if (string.IsNullOrEmpty(strSysAuditFile))
+            {
+                HistoryTabControl.TabPages.Remove(SystemTabPage);
                 return;
+            }
 
             DataSet ds = new DataSet();
             ds.ReadXml(strSysAuditFile);
@@ -744,6 +747,7 @@ namespace WebHistorian
                     // WriteAttributes copies attribute values unchanged, so only element text is
                     // blanked, never attributes.
                     xmlWriter.WriteAttributes(xmlReader, false);
+                    if(xmlReader.IsEmptyElement) xmlWriter.WriteEndElement();
 
                     // The flag is set from the most recently opened element, so text belongs to
                     // the innermost element that precedes it. Each element sets it again, so a
@@ -762,8 +766,8 @@ namespace WebHistorian
                         xmlWriter.WriteValue(xmlReader.Value);
                     }
                 } else if(xmlReader.NodeType == XmlNodeType.EndElement) {
-                    // Self-closing source elements produce no EndElement node, so only elements
-                    // with explicit end tags are closed here.
+                    // Self-closing source elements produce no EndElement node; they are ended
+                    // above, as soon as their attributes are written.
                     xmlWriter.WriteEndElement();
                 }
             }
@@ -780,6 +784,7 @@ namespace WebHistorian
                     MessageBox.Show("No results to load!");
                 } else {
                     ResetView();
+                    UpdateStatusStripLabel();
                 }
                 return;
             }

@@ -336,15 +336,15 @@ namespace WebHistorian
         #region Columns and local times
 
         /// <summary>
-        /// Shows the named columns and hides the rest; null shows them all. The search marker
-        /// column is never shown.
+        /// Shows the named columns and hides the rest; null or an empty list (no choice made for
+        /// this data set) shows them all. The search marker column is never shown.
         /// </summary>
         public void SetVisibleColumns(string[] names)
         {
             visibleColumns = names;
             foreach (DataGridViewColumn col in Columns)
             {
-                col.Visible = col.Name != SearchMatchColumn && (names == null || Array.IndexOf(names, col.Name) >= 0);
+                col.Visible = col.Name != SearchMatchColumn && (names == null || names.Length == 0 || Array.IndexOf(names, col.Name) >= 0);
             }
         }
 

@@ -194,7 +194,7 @@ namespace WebHistorian
             if (File.Exists(scanSettings.agentLogPath))
             {
                 ProcessStartInfo startInfo = new ProcessStartInfo();
-                startInfo.Arguments = scanSettings.agentLogPath;
+                startInfo.Arguments = "\"" + scanSettings.agentLogPath + "\"";
                 startInfo.FileName = "notepad";
                 startInfo.UseShellExecute = true;
                 startInfo.CreateNoWindow = true;
@@ -220,7 +220,7 @@ namespace WebHistorian
             if (File.Exists(scriptName))
             {
                 ProcessStartInfo startInfo = new ProcessStartInfo();
-                startInfo.Arguments = scriptName;
+                startInfo.Arguments = "\"" + scriptName + "\"";
                 startInfo.FileName = "notepad";
                 startInfo.UseShellExecute = true;
                 startInfo.CreateNoWindow = true;

@@ -126,18 +126,27 @@ namespace Security.Tests
         [Fact]
         public void ChosenSavedFilterChainNarrowsItsGridAndClearAllFiltersUndoesIt()
         {
-            string db = Ui.MakeDb(ConversionTests.NewDir(), "UrlHistoryItem", Ui.UrlColumns, Ui.Sites());
+            string dir = ConversionTests.NewDir();
+            string db = Ui.MakeDb(dir, "UrlHistoryItem", Ui.UrlColumns, Ui.Sites());
+            string cookies = Ui.MakeDb(dir, "CookieHistoryItem", Ui.CookieColumns, new[]
+            {
+                new[] { ".a.example.com", "/a", "sid", "1", "2024-05-01T10:00:00Z" },
+                new[] { ".c.example.net", "/c", "k", "3", "2024-05-01T10:00:00Z" },
+            });
             using (MainWindow window = Ui.NewMainWindow())
             {
                 Ui.Call(window, "LoadDatabases", new[] { db }, false);
                 // The lists of the grids with no data hold only their placeholder, which clearing selects.
                 Ui.Call(window, "ClearAllFilters");
+                Ui.Call(window, "LoadDatabases", new[] { db, cookies }, false);
                 PagingDataGridView web = Ui.Grid(window, "WebHistory");
                 FilterWindow.MWHFilters saved = new FilterWindow.MWHFilters();
                 saved.filters = new[]
                 {
                     Ui.Filter("May 1 few", "WebHistoryDataGridView", new[] { "LastVisitDate", "VisitCount" }, new[] { "IS", "IS" },
                         new[] { Ui.Days(new DateTime(2024, 5, 1), new DateTime(2024, 5, 1, 23, 59, 59)), Ui.Range("1", "3") }, new[] { "AND", "AND" }),
+                    // A web history filter of the same name, saved first, whose field a cookie grid also has.
+                    Ui.Filter("a cookies", "WebHistoryDataGridView", new[] { "HostName" }, new[] { "CONTAINS" }, new[] { "c." }, new[] { "AND" }),
                     Ui.Filter("a cookies", "CookieHistoryDataGridView", new[] { "HostName" }, new[] { "CONTAINS" }, new[] { "a." }, new[] { "AND" }),
                 };
                 FilterWindow.SaveMyFilters(saved);
@@ -145,7 +154,7 @@ namespace Security.Tests
                 Ui.Call(window, "FilterDoneCallback", (object)new[] { "May 1 few (chain)" });
                 Assert.Equal("http://a.example.com/x", Urls(web));
                 Assert.StartsWith("Websites:  1/3 |", Ui.Text(window, "toolStripStatusLabel1"));
-                Assert.Equal(new[] { "(My Filters)", "May 1 few" }, Ui.Get<ComboBox>(window, "WHQuickFilterDropDown").Items.Cast<string>());
+                Assert.Equal(new[] { "(My Filters)", "May 1 few", "a cookies" }, Ui.Get<ComboBox>(window, "WHQuickFilterDropDown").Items.Cast<string>());
                 Assert.Equal(new[] { "(My Filters)", "a cookies" }, Ui.Get<ComboBox>(window, "CHQuickFilterDropDown").Items.Cast<string>());
 
                 Ui.Call(window, "ClearAllFilters");
@@ -153,6 +162,10 @@ namespace Security.Tests
 
                 Ui.Get<ComboBox>(window, "WHQuickFilterDropDown").SelectedIndex = 1;
                 Assert.Equal(1, web.GetRowCount());
+                PagingDataGridView cookieGrid = Ui.Grid(window, "CookieHistory");
+                Ui.Get<ComboBox>(window, "CHQuickFilterDropDown").SelectedIndex = 1;
+                Assert.Equal(1, cookieGrid.GetRowCount());
+                Assert.Equal(".a.example.com", Ui.Cell(cookieGrid, 0, "HostName"));
             }
         }
 

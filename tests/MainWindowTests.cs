@@ -108,21 +108,26 @@ namespace Security.Tests
         {
             string dir = ConversionTests.NewDir();
             string db = Ui.MakeDb(dir, "UrlHistoryItem", Ui.UrlColumns, Ui.Sites());
+            string cookies = Ui.MakeDb(dir, "CookieHistoryItem", Ui.CookieColumns, new[] { new[] { ".a.example.com", "/a", "sid", "1", "2024-05-01T10:00:00Z" } });
             using (MainWindow window = Ui.NewMainWindow(new MainWindow.MWHSettings { ApplySearchAsFilter = true, UtcOffset = -99 }))
             {
                 Ui.Call(window, "LoadDatabases", new[] { db }, false);
-                Ui.Call(window, "ColumnsSelectedCallback", new[] { "URL", "VisitCount" }, null, null, null, true);
+                // The columns window hands back an empty list for a grid that had no columns.
+                Ui.Call(window, "ColumnsSelectedCallback", new[] { "URL", "VisitCount" }, new string[0], new string[0], new string[0], true);
 
                 MainWindow.MWHSettings saved = Ui.ReadSettings();
                 Assert.Equal(new[] { "URL", "VisitCount" }, saved.WhColumns);
                 Assert.True(saved.ApplySearchAsFilter);
 
-                Ui.Call(window, "LoadDatabases", new[] { db }, false);
+                Ui.Call(window, "LoadDatabases", new[] { db, cookies }, false);
                 PagingDataGridView web = Ui.Grid(window, "WebHistory");
                 Assert.True(web.Columns["URL"].Visible);
                 Assert.True(web.Columns["VisitCount"].Visible);
                 Assert.False(web.Columns["PageTitle"].Visible);
                 Assert.False(web.Columns["IsSearchMatch"].Visible);
+                PagingDataGridView cookieGrid = Ui.Grid(window, "CookieHistory");
+                Assert.True(cookieGrid.Columns["HostName"].Visible);
+                Assert.True(cookieGrid.Columns["CreationDate"].Visible);
             }
         }
 

@@ -128,6 +128,18 @@ namespace Security.Tests
                 ListView facts = Ui.Get<ListView>(window, "SystemInfoListview");
                 Assert.Equal(new[] { "MachineName=box1", "OS=Linux" }, facts.Items.Cast<ListViewItem>().Select(i => i.Text + "=" + i.SubItems[1].Text));
                 Assert.Empty(Directory.GetFiles(dir, "SystemInfoItem*.whdb"));
+
+                // A scan that finds only the system audit empties the grids and their counts.
+                Ui.Set(window, "scanResultFiles", new ArrayList { audit });
+                Ui.Call(window, "ScanFinished");
+                Assert.Equal("Websites:  0 | Cookies:  0 | Downloads:  0 | Forms:  0 | Thumbnails:  0", Ui.Text(window, "toolStripStatusLabel1"));
+                Assert.Equal("System", tabs.TabPages[4].Text);
+
+                // A scan without a system audit takes the System tab out.
+                Ui.Set(window, "scanResultFiles", new ArrayList { urls });
+                Ui.Call(window, "ScanFinished");
+                Assert.Equal(3, Ui.Grid(window, "WebHistory").GetRowCount());
+                Assert.DoesNotContain("System", tabs.TabPages.Cast<TabPage>().Select(t => t.Text));
             }
         }
 
