@@ -807,6 +807,7 @@ namespace WebHistorian
             this.FileDownloadHistoryDataGridView.Reset();
             this.FormHistoryDataGridView.Reset();
             this.ThumbnailsListview.Clear();
+            this.ThumbnailCount = 0;
         }
 
         #endregion

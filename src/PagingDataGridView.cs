@@ -90,6 +90,11 @@ namespace WebHistorian
             explorer = null;
             currentPage = 0;
             visibleColumns = null;
+            // Back at the first column before the columns go: Mono's grid keeps the first column
+            // it shows, set by its scroll bar, and paints the columns up to it. Its resize scrolls
+            // to the bar's value, with or without rows and whichever column is hidden.
+            HorizontalScrollBar.Value = 0;
+            OnResize(EventArgs.Empty);
             DataSource = null;
             Columns.Clear();
         }

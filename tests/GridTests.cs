@@ -223,10 +223,15 @@ namespace Security.Tests
                 Assert.Equal("1", grid.GetFilterQuery());
                 Assert.Equal(150, grid.GetRowCount());
 
+                // Scrolled to its last column, the grid is painted between its reset and the next load.
+                grid.CurrentCell = grid.Rows[0].Cells["Thumbnail"];
                 grid.Reset();
                 Assert.Equal(0, grid.GetUnfilteredRowCount());
                 Assert.Empty(grid.Columns);
                 Assert.Equal("", grid.GetDatabasePath());
+                using (Bitmap bitmap = new Bitmap(grid.Width, grid.Height))
+                using (Graphics graphics = Graphics.FromImage(bitmap))
+                    Ui.Call(grid, "OnPaint", new PaintEventArgs(graphics, grid.ClientRectangle));
             }
         }
     }

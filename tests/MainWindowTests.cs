@@ -182,6 +182,11 @@ namespace Security.Tests
                 Assert.Single(Ui.Get<ImageList>(window, "thumbnailsImageList").Images);
                 Assert.Equal(1, Ui.Get<int>(window, "ThumbnailCurrPage"));
                 Assert.EndsWith("Thumbnails:  2", Ui.Text(window, "toolStripStatusLabel1"));
+
+                // A load with no web history leaves no thumbnails to count.
+                string cookies = Ui.MakeDb(dir, "CookieHistoryItem", Ui.CookieColumns, new[] { new[] { ".a.example.com", "/a", "sid", "1", "2024-05-01T10:00:00Z" } });
+                Ui.Call(window, "LoadDatabases", new[] { cookies }, false);
+                Assert.EndsWith("Thumbnails:  0", Ui.Text(window, "toolStripStatusLabel1"));
             }
         }
 
