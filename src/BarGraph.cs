@@ -161,6 +161,7 @@ namespace WebHistorian
 						// bar width of their own.
 						graphWidth = barloc + width;
 						barloc = 0;
+						nonEmptyBars.Clear();
 					}
 				}
 				foreach (Bar b in a)
@@ -187,8 +188,8 @@ namespace WebHistorian
 			Bitmap bitmap = new Bitmap(graphWidth, graphTotalHeight);
 			Graphics g = Graphics.FromImage(bitmap);
 			g.TextRenderingHint = TextRenderingHint.AntiAlias;
-			// maxValue stays 0 when every bar is zero or negative, and the height calculation
-			// below then divides by zero.
+			// maxValue stays 0 when every bar is zero or negative; the bars are then drawn with no
+			// height.
 			foreach (Bar b in (Bar[])bars.ToArray(typeof(Bar)))
 			{
 				if (b.value > maxValue)
@@ -265,7 +266,7 @@ namespace WebHistorian
 					// The value is scaled to a percentage first, so a bar at maxValue is
 					// graphHeight tall; e.g. value 30, max 60, height 200 gives 50 * 200 / 100 =
 					// 100.
-					int calced = (int)((b.value * 100) / maxValue) * graphHeight / 100;
+					int calced = maxValue > 0 ? (int)((b.value * 100) / maxValue) * graphHeight / 100 : 0;
 					// Bars near 500 pixels are lowered by 25 so the label drawn itemsHeight above
 					// them stays inside the image.
 					if (calced > 500 || 500 - calced <= 35)
@@ -284,6 +285,7 @@ namespace WebHistorian
 			g.Dispose();
 			bitmap.Dispose();
 			stringBrush.Dispose();
+			strFormat.Dispose();
 			fontA.Dispose();
 			fontB.Dispose();
 			return memStream;

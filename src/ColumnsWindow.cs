@@ -167,7 +167,7 @@ namespace WebHistorian
 		}
 
 		/// <summary>
-		/// Each box is inverted, not set, so mixed states stay mixed.
+		/// Each box is checked when the caption has just turned to "Deselect all", else unchecked.
 		/// </summary>
 		private void ToggleCheckboxStates(TabPage tab)
 		{
@@ -175,7 +175,7 @@ namespace WebHistorian
 			{
 				if (c.GetType() == typeof(CheckBox))
 				{
-					((CheckBox)c).Checked = !((CheckBox)c).Checked;
+					((CheckBox)c).Checked = SelectAllButton.Text == "Deselect all";
 				}
 			}
 		}

@@ -250,21 +250,21 @@ namespace WebHistorian
                         Array.Resize(ref filterPart.logicalArray, filterPart.logicalArray.Length + 1);
                         filterPart.logicalArray[filterPart.logicalArray.Length - 1] = (string)FilterLogicalOp.SelectedItem;
 
-                        // The verb array grows only for typed-value rules, so it can be shorter
-                        // than the value array and is not aligned with it by index.
                         if (filterPart.fieldValueArray != null)
                             Array.Resize(ref filterPart.fieldValueArray, filterPart.fieldValueArray.Length + 1);
                         else
                             filterPart.fieldValueArray = new string[1];
 
+                        // The verb array grows to the value array's length, so each verb sits at
+                        // its value's index; a range rule leaves its verb null.
+                        if (filterPart.verbArray != null)
+                            Array.Resize(ref filterPart.verbArray, filterPart.fieldValueArray.Length);
+                        else
+                            filterPart.verbArray = new string[filterPart.fieldValueArray.Length];
+
                         // CONTAINS or IS (only if a value was manually entered in FilterValue)
                         if (FilterValue.Text != "")
                         {
-                            if (filterPart.verbArray != null)
-                                Array.Resize(ref filterPart.verbArray, filterPart.verbArray.Length + 1);
-                            else
-                                filterPart.verbArray = new string[1];
-
                             filterPart.verbArray[filterPart.verbArray.Length - 1] = (string)ValueVerb.SelectedItem;
                             filterPart.fieldValueArray[filterPart.fieldValueArray.Length - 1] = FilterValue.Text;
                             break;
@@ -1000,6 +1000,8 @@ namespace WebHistorian
 
             if (resetAll)
             {
+                // No rule of a saved filter is being edited any more.
+                lastFilterIndex = -1;
 
                 FilterHistoryItem.ResetText();
                 FilterHistoryItem.Enabled = true;

@@ -21,15 +21,15 @@ namespace WebHistorian
             string actualFile = filename;
             // Conversion writes a new database next to the XML file instead of loading the XML
             // directly. For example, "C:\\scan\\history.xml" becomes "C:\\scan\\history-537.whdb",
-            // where the number is from 100 to 998. Every ".xml" in the file name is replaced, and
-            // a name without ".xml" keeps its name.
+            // where the number is from 100 to 998. The extension, whatever its case, is replaced,
+            // so the database never takes the XML file's own name.
             if (convert)
             {
                 // Seeding from the current millisecond only varies the suffix between runs. Two
                 // conversions of the same file can still pick the same number.
                 Random rand = new Random(DateTime.Now.Millisecond);
                 int num = rand.Next(100, 999);
-                actualFile = Path.GetDirectoryName(filename) + "\\" + Path.GetFileName(filename).Replace(".xml", "-" + num + ".whdb");
+                actualFile = Path.GetDirectoryName(filename) + "\\" + Path.GetFileNameWithoutExtension(filename) + "-" + num + ".whdb";
                 // The ProgressWindow receives the target database first and the source XML second.
                 ArrayList argParams = new ArrayList();
                 argParams.Add(actualFile);

@@ -633,9 +633,11 @@ namespace WebHistorian
 			{
 				singles = explorer.GetDataTable(query);
 			}
-			catch( Exception )
+			catch( Exception ex )
 			{
-				// If the query fails, the view is left empty and the current page is not changed.
+				// If the query fails, the view is left empty, the current page is not changed and
+				// the error is shown.
+				MessageBox.Show("Failed to load thumbnails:  " + ex.Message);
 				return;
 			}
 			int count = 0;
@@ -658,7 +660,9 @@ namespace WebHistorian
 						string data = img.Substring(23, img.Length-23);
 						Byte[] bytes = Convert.FromBase64String(data);
 						ms = new MemoryStream(bytes);
-						demoImage = Image.FromStream(ms);
+						// The decoded image is copied, so the copy no longer needs the stream.
+						using( Image decoded = Image.FromStream(ms) )
+							demoImage = new Bitmap(decoded);
 						ms.Close();
 					}
 					catch( Exception ex )

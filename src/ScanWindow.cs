@@ -503,6 +503,7 @@ namespace WebHistorian
             try
             {
                 service.Stop();
+                service.WaitForStatus(ServiceControllerStatus.Stopped);
             }
             catch (Exception)
             {
@@ -687,8 +688,9 @@ namespace WebHistorian
                     agentProcess.CancelOutputRead();
                     agentProcess.Kill();
                     agentProcess.Close();
-                    // On this path e.Result is never set. RunWorkerCompleted therefore sees a null
-                    // Result unless it takes one of the earlier branches.
+                    // On this path e.Result is never set; e.Cancel makes RunWorkerCompleted report
+                    // the cancellation.
+                    e.Cancel = true;
                     cancelled = true;
                     break;
                 }
@@ -749,6 +751,7 @@ namespace WebHistorian
             if (ServiceMustBeRestarted)
             {
                 StartService();
+                ServiceMustBeRestarted = false;
             }
             ProgressWindowCloseButton.Enabled = true;
             StopStartScanButton.Text = "Start";
@@ -819,7 +822,7 @@ namespace WebHistorian
                 // Every occurrence of the appender name in the config text is swapped, not only
                 // the first one. The text from before the swap is already held in oldConfigText,
                 // so EnableColoredConsoleOutput can write it back after the run.
-                configText = configText.Replace("ColorConsoleAppender", "ConsoleAppender");
+                configText = configText.Replace("ColoredConsoleAppender", "ConsoleAppender");
                 File.WriteAllText(this.scanSettings.agentConfigPath, configText);
             }
         }
@@ -1002,10 +1005,10 @@ namespace WebHistorian
             }
             else if (!String.IsNullOrEmpty(settings.PathToHistoryFiles))
             {
-                // Whether the path has an extension decides file versus folder.
-                // ApplySettingsToForm uses the same rule, so a folder whose name contains a dot is
-                // treated as a history file.
-                if (Path.HasExtension(settings.PathToHistoryFiles))
+                // A path with an extension that is not an existing folder is a history file.
+                // ApplySettingsToForm uses the same rule, so a profile folder whose name contains
+                // a dot stays a folder.
+                if (Path.HasExtension(settings.PathToHistoryFiles) && !Directory.Exists(settings.PathToHistoryFiles))
                 {
                     // ... Might be a history file
                     if (!File.Exists(settings.PathToHistoryFiles))
@@ -1202,9 +1205,10 @@ namespace WebHistorian
             // defined in settings, check the appropriate radio button.
             if (!String.IsNullOrEmpty(scanSettings.PathToHistoryFiles))
             {
-                // An extension selects the history-file radio button, otherwise the profile-folder
-                // radio button, mirroring the check in ValidateScanSettings.
-                if (Path.HasExtension(scanSettings.PathToHistoryFiles))
+                // An extension on a path that is not an existing folder selects the history-file
+                // radio button, otherwise the profile-folder radio button, mirroring the check in
+                // ValidateScanSettings.
+                if (Path.HasExtension(scanSettings.PathToHistoryFiles) && !Directory.Exists(scanSettings.PathToHistoryFiles))
                 {
                     HistoryFileRadio.Checked = true;
                     ToggleRadioButtons(true, false, false);

@@ -166,6 +166,12 @@ namespace WebHistorian
                     alist.Add(dc.ColumnName + " DATETIME");
                     dic.Add(dc.ColumnName, DbType.DateTime);
                 }
+                else
+                {
+                    // Any other type is kept as text, so every row value still has its column.
+                    alist.Add(dc.ColumnName + " MEDIUMTEXT");
+                    dic.Add(dc.ColumnName, DbType.String);
+                }
             }
 
             #endregion
@@ -190,6 +196,7 @@ namespace WebHistorian
             }
             catch (Exception ex)
             {
+                conn.Close();
                 throw new Exception(ex.Message);
             }
 

@@ -115,6 +115,7 @@ namespace WebHistorian
             if (!DomainFilterAtLeastOneArtifact.Checked)
             {
                 PopulateDomainListDropdown();
+                if (DomainFilterHasThumbnail.Checked) { DomainFilterHasThumbnail_CheckedChanged(sender, e); }
                 return;
             }
 
@@ -147,6 +148,7 @@ namespace WebHistorian
             if (!DomainFilterHasThumbnail.Checked)
             {
                 PopulateDomainListDropdown();
+                if (DomainFilterAtLeastOneArtifact.Checked) { DomainFilterAtLeastOneArtifact_CheckedChanged(sender, e); }
                 return;
             }
 
@@ -250,6 +252,7 @@ namespace WebHistorian
             else { BookmarkLabel.Text = "Last bookmarked:  (never)"; }
 
             // Reset thumbnail rotation, repopulate it, and start rotation if needed
+            ThumbRotatorTimer.Enabled = false;
             WebsiteThumbnail.Image = WebsiteThumbnail.InitialImage;
             ThumbCaption.Text = "";
             ThumbCaption.Visible = false;
@@ -462,10 +465,9 @@ namespace WebHistorian
             if (index > (maxThumbImageIndex - 1)) { index = 0; }
 
             string safeDomain = domain.Replace("'", "''");
-            // The LIMIT offset,count form picks the index-th distinct (Thumbnail, URL) pair.
-            // GetMaxThumbnailIndex counts distinct Thumbnail values only, so the two counts match
-            // only when each thumbnail appears under one URL.
-            string sql = "SELECT DISTINCT Thumbnail,URL FROM UrlHistoryItem WHERE URL LIKE '%" + safeDomain + "%' AND Thumbnail != '' LIMIT " + index + ",1";
+            // The LIMIT offset,count form picks the index-th distinct Thumbnail, the same values
+            // that GetMaxThumbnailIndex counts.
+            string sql = "SELECT DISTINCT Thumbnail FROM UrlHistoryItem WHERE URL LIKE '%" + safeDomain + "%' AND Thumbnail != '' LIMIT " + index + ",1";
 
             DataTable data = dbExp.GetDataTable(sql);
             if (data.Rows.Count != 1) { return; }
@@ -487,7 +489,8 @@ namespace WebHistorian
 
                 // create stream, bitmap and add raw data to it.
                 stream = new MemoryStream(byte1);
-                bitmap = Image.FromStream(stream);
+                // The decoded image is copied, so the copy no longer needs the stream.
+                using (Image decoded = Image.FromStream(stream)) { bitmap = new Bitmap(decoded); }
                 stream.Close();
             }
             catch (Exception) { }
@@ -495,7 +498,9 @@ namespace WebHistorian
             // The index is recorded even when decoding failed, so the next timer tick still moves
             // on instead of retrying the same thumbnail.
             currentThumbImageIndex = index;
+            Image shown = WebsiteThumbnail.Image;
             WebsiteThumbnail.Image = bitmap;
+            if (shown != null && shown != WebsiteThumbnail.InitialImage) { shown.Dispose(); }
             WebsiteThumbnail.Refresh();
             ThumbCaption.Visible = true;
             ThumbCaption.Text = "Showing thumbnail " + (index + 1).ToString() + " of " + maxThumbImageIndex.ToString();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
@@ -166,6 +167,54 @@ namespace Security.Tests
                 Ui.Get<ComboBox>(window, "CHQuickFilterDropDown").SelectedIndex = 1;
                 Assert.Equal(1, cookieGrid.GetRowCount());
                 Assert.Equal(".a.example.com", Ui.Cell(cookieGrid, 0, "HostName"));
+            }
+        }
+
+        [Fact]
+        public void FiltersWindowSavesAChainOfARangeAndATypedValueAfterAnEdit()
+        {
+            string db = Ui.MakeDb(ConversionTests.NewDir(), "UrlHistoryItem", Ui.UrlColumns, Ui.Sites());
+            using (MainWindow window = Ui.NewMainWindow())
+            {
+                Ui.Call(window, "LoadDatabases", new[] { db }, false);
+                using (FilterWindow filters = new FilterWindow(new Dictionary<string, string[]> { { "WebHistoryDataGridView", Ui.UrlColumns } }))
+                {
+                    Action<string> click = button => Ui.Call(filters, button + "_Click", null, EventArgs.Empty);
+                    Action<string, string, string, string> rule = (field, verb, value, high) =>
+                    {
+                        Ui.Get<ComboBox>(filters, "FilterHistoryItem").SelectedItem = "WebHistoryDataGridView";
+                        Ui.Get<ComboBox>(filters, "FilterFieldName").SelectedItem = field;
+                        Ui.Get<ComboBox>(filters, "ValueVerb").SelectedItem = verb;
+                        Ui.Get<TextBox>(filters, high == null ? "FilterValue" : "FilterRange1").Text = value;
+                        if (high != null)
+                            Ui.Get<TextBox>(filters, "FilterRange2").Text = high;
+                    };
+
+                    Ui.Get<TextBox>(filters, "FilterName").Text = "one";
+                    rule("URL", "IS", "x", null);
+                    click("SaveFilterButton");
+                    Ui.Get<ListBox>(filters, "MyFiltersListbox").SelectedItem = "one";
+                    click("EditFilterButton");
+                    click("SaveFilterButton");
+
+                    // After that edit, a new chain: a range, then a typed value; the form holds a third rule at Save.
+                    Ui.Get<TextBox>(filters, "FilterName").Text = "few";
+                    rule("VisitCount", null, "1", "3");
+                    click("StartChainButton");
+                    rule("URL", "CONTAINS", "a.example", null);
+                    click("StartChainButton");
+                    Assert.EndsWith("AND\r\nWebHistoryDataGridView.URL CONTAINS a.example", Ui.Text(filters, "FilterPreviewTextbox"));
+                    rule("Username", "IS", "zed", null);
+                    click("SaveFilterButton");
+                }
+
+                FilterWindow.MWHFilters saved = null;
+                Assert.True(FilterWindow.LoadMyFilters(ref saved));
+                FilterWindow.MWHFilter few = saved.filters.Single(f => f.filterName == "few");
+                Assert.Equal(new[] { "VisitCount", "URL" }, few.fieldNameArray);
+                Assert.Equal(new[] { null, "CONTAINS" }, few.verbArray);
+                Ui.Call(window, "FilterDoneCallback", (object)new[] { "few (chain)" });
+                Assert.Equal("http://a.example.com/x http://a.example.com/y", Urls(Ui.Grid(window, "WebHistory")));
             }
         }
 

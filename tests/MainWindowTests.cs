@@ -63,6 +63,13 @@ namespace Security.Tests
                 Assert.EndsWith(".whdb", web.GetDatabasePath());
                 Assert.True(File.Exists(web.GetDatabasePath()));
 
+                // An upper-case extension is replaced too, so the database is not written over its XML file.
+                string upper = Path.Combine(dir, "URLS.XML");
+                File.Copy(xml, upper);
+                Ui.Call(window, "LoadDatabases", new[] { upper }, true);
+                Assert.Matches(@"URLS-\d{3}\.whdb$", web.GetDatabasePath());
+                Assert.Equal(150, web.GetRowCount());
+
                 Ui.Call(window, "LoadDatabases", new[] { cookies }, false);
                 PagingDataGridView cookieGrid = Ui.Grid(window, "CookieHistory");
                 Assert.Equal(1, tabs.SelectedIndex);

@@ -103,6 +103,13 @@ namespace Security.Tests
             using (MemoryStream png = folded.GenerateBarGraph())
             using (Image image = Image.FromStream(png))
                 Assert.Equal(285, image.Width);
+
+            // Bars that are all zero are drawn with no height instead of dividing by zero.
+            BarGraph flat = graph(new[] { "bar1" });
+            flat.SetBarValue(0, 0);
+            using (MemoryStream png = flat.GenerateBarGraph())
+            using (Image image = Image.FromStream(png))
+                Assert.Equal(85, image.Width);
         }
     }
 }

@@ -42,11 +42,25 @@ namespace Security.Tests
             ScanWindow.MWHScanSettings settings = Workable(dir);
             string err = "";
             Assert.True(ScanWindow.ValidateScanSettings(settings, ref err), err);
+            // A profile folder with a dot in its name, as browsers name them, stays a folder.
+            settings.PathToHistoryFiles = Path.Combine(dir, "x1y2.default");
+            Directory.CreateDirectory(settings.PathToHistoryFiles);
+            Assert.True(ScanWindow.ValidateScanSettings(settings, ref err), err);
 
             string script = Path.Combine(dir, "job.xml");
             using (ScanWindow scan = new ScanWindow())
             {
                 scan.scanSettings = settings;
+                Ui.Call(scan, "ApplySettingsToForm");
+                Assert.True(Ui.Get<RadioButton>(scan, "ProfilesFolderRadio").Checked);
+                Assert.Equal(settings.PathToHistoryFiles, Ui.Text(scan, "ProfilesFolder"));
+
+                // The agent's colored console appender is swapped for the plain one during a run.
+                File.WriteAllText(settings.agentConfigPath, "<ColoredConsoleAppender />");
+                Ui.Call(scan, "DisableColoredConsoleOutput");
+                Assert.Equal("<ConsoleAppender />", File.ReadAllText(settings.agentConfigPath));
+                Ui.Call(scan, "EnableColoredConsoleOutput");
+                Assert.Equal("<ColoredConsoleAppender />", File.ReadAllText(settings.agentConfigPath));
                 Ui.Set(scan, "scriptName", script);
                 scan.CreateJobScript();
             }

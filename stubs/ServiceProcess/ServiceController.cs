@@ -38,6 +38,11 @@ namespace System.ServiceProcess
             throw NotFound();
         }
 
+        public void WaitForStatus(ServiceControllerStatus desiredStatus)
+        {
+            throw NotFound();
+        }
+
         private Exception NotFound()
         {
             return new InvalidOperationException("Service " + ServiceName + " was not found on computer '" + MachineName + "'.");
