@@ -799,7 +799,7 @@ namespace WebHistorian
 				{
 					ArrayList workItems = new ArrayList();
 					workItems.Add(path);
-					ProgressWindow pw = new ProgressWindow(1000, 1, workItems, 2);
+					ProgressWindow pw = new ProgressWindow(1000, 1, workItems, ProgressWindow.RUN_FILE_SCAN);
 					pw.WorkComplete = new ProgressWindow.WorkCompleteDelegate(FileScanComplete);
 					pw.Text = "Extracting history data in '" + path + "'...Please wait, this could take several minutes...";
 					// Any result other than OK stops here before results are shown. Results arrive

@@ -35,7 +35,7 @@ namespace WebHistorian
                 argParams.Add(actualFile);
                 argParams.Add(filename);
 
-                ProgressWindow converter = new ProgressWindow(5, 20, argParams, 1);
+                ProgressWindow converter = new ProgressWindow(5, 20, argParams, ProgressWindow.RUN_DB_IMPORT);
                 converter.Text = "Converting '" + Path.GetFileName(filename) + "'...";
 
                 // Anything but OK, including closing the dialog, counts as a failed conversion,

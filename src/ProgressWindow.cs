@@ -16,8 +16,8 @@ namespace WebHistorian {
 		/// RUN_DB_IMPORT despite sharing the value 1.
 		/// </summary>
 		private const int COUNT_FILES = 1;
-		private const int RUN_DB_IMPORT = 1;
-		private const int RUN_FILE_SCAN = 2;
+		public const int RUN_DB_IMPORT = 1;
+		public const int RUN_FILE_SCAN = 2;
 
 		public delegate void WorkCompleteDelegate(ArrayList results);
 

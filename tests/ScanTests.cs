@@ -168,7 +168,7 @@ namespace Security.Tests
             Process.Start("ln", "-s \"" + Path.Combine(root, "a") + "\" \"" + Path.Combine(root, "link") + "\"").WaitForExit();
 
             ArrayList found = null;
-            using (ProgressWindow scan = new ProgressWindow(1000, 1, new ArrayList { root }, 2))
+            using (ProgressWindow scan = new ProgressWindow(1000, 1, new ArrayList { root }, ProgressWindow.RUN_FILE_SCAN))
             {
                 scan.WorkComplete = results => found = results;
                 Assert.Equal(DialogResult.OK, scan.ShowDialog());
