@@ -304,7 +304,7 @@ namespace WebHistorian
             // 
             this.analyzeToolStripMenuItem.Name = "analyzeToolStripMenuItem";
             this.analyzeToolStripMenuItem.Text = "&Analyze...";
-            this.analyzeToolStripMenuItem.Click += new System.EventHandler(this.AnalyzeButtonClick_Click);
+            this.analyzeToolStripMenuItem.Click += new System.EventHandler(this.AnalyzeButton_Click);
             // 
             // websiteProfilerToolStripMenuItem
             // 

@@ -648,7 +648,7 @@ namespace WebHistorian
 				count++;
 				if( r["Thumbnail"] != null && r["Thumbnail"] != DBNull.Value && !String.IsNullOrEmpty(r["Thumbnail"].ToString()) )
 				{
-					Image demoImage = null;
+					Image thumbnail = null;
 					try
 					{
 						MemoryStream ms = null;
@@ -662,7 +662,7 @@ namespace WebHistorian
 						ms = new MemoryStream(bytes);
 						// The decoded image is copied, so the copy no longer needs the stream.
 						using( Image decoded = Image.FromStream(ms) )
-							demoImage = new Bitmap(decoded);
+							thumbnail = new Bitmap(decoded);
 						ms.Close();
 					}
 					catch( Exception ex )
@@ -673,7 +673,7 @@ namespace WebHistorian
 					}
 					// An image is added only for rows that decoded. The Count-1 index below
 					// therefore always points at this row's image.
-					thumbnailsImageList.Images.Add(demoImage);
+					thumbnailsImageList.Images.Add(thumbnail);
 					string url = "";
 					if( r["URL"] != DBNull.Value && r["URL"] != null )
 						url = r["URL"].ToString();

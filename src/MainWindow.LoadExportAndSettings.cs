@@ -226,8 +226,8 @@ namespace WebHistorian
                         whDt = WebHistoryDataGridView.GetDataTable("SELECT * FROM UrlHistoryItem WHERE " + WebHistoryDataGridView.GetFilterQuery());
                     // The file name is location plus a fixed base name, so a later export to the
                     // same folder writes over the earlier file.
-                    string webhistoryfilename1 = location + "\\" + webhistoryfilename + ".xml";
-                    whDt.WriteXml(webhistoryfilename1);
+                    string webhistoryfilepath = location + "\\" + webhistoryfilename + ".xml";
+                    whDt.WriteXml(webhistoryfilepath);
                     whDt = null;
                 }
                 catch (Exception ex)
@@ -246,8 +246,8 @@ namespace WebHistorian
                         chDt = CookieHistoryDataGridView.GetDataTable("SELECT * FROM CookieHistoryItem");
                     else
                         chDt = CookieHistoryDataGridView.GetDataTable("SELECT * FROM CookieHistoryItem WHERE " + CookieHistoryDataGridView.GetFilterQuery());
-                    string cookiehistoryfilename1 = location + "\\" + cookiehistoryfilename + ".xml";
-                    chDt.WriteXml(cookiehistoryfilename1);
+                    string cookiehistoryfilepath = location + "\\" + cookiehistoryfilename + ".xml";
+                    chDt.WriteXml(cookiehistoryfilepath);
                     chDt = null;
                 }
                 catch (Exception ex)
@@ -266,8 +266,8 @@ namespace WebHistorian
                         dhDt = FileDownloadHistoryDataGridView.GetDataTable("SELECT * FROM FileDownloadHistoryItem");
                     else
                         dhDt = FileDownloadHistoryDataGridView.GetDataTable("SELECT * FROM FileDownloadHistoryItem WHERE " + FileDownloadHistoryDataGridView.GetFilterQuery());
-                    string filedownloadhistoryfilename1 = location + "\\" + filedownloadhistoryfilename + ".xml";
-                    dhDt.WriteXml(filedownloadhistoryfilename1);
+                    string filedownloadhistoryfilepath = location + "\\" + filedownloadhistoryfilename + ".xml";
+                    dhDt.WriteXml(filedownloadhistoryfilepath);
                     dhDt = null;
                 }
                 catch (Exception ex)
@@ -286,8 +286,8 @@ namespace WebHistorian
                         fhDt = FormHistoryDataGridView.GetDataTable("SELECT * FROM FormHistoryItem");
                     else
                         fhDt = FormHistoryDataGridView.GetDataTable("SELECT * FROM FormHistoryItem WHERE " + FormHistoryDataGridView.GetFilterQuery());
-                    string formhistoryfilename1 = location + "\\" + formhistoryfilename + ".xml";
-                    fhDt.WriteXml(formhistoryfilename1);
+                    string formhistoryfilepath = location + "\\" + formhistoryfilename + ".xml";
+                    fhDt.WriteXml(formhistoryfilepath);
                     fhDt = null;
                 }
                 catch (Exception ex)
@@ -310,7 +310,7 @@ namespace WebHistorian
             if (wh && WebHistoryDataGridView.Rows.Count > 0) // if user wants to export web history && there are rows in the table
             {
                 string webHistoryTitle = "QUARIZO Web Historian - Exported Web History - " + DateTime.UtcNow.ToString("u");
-                string webhistoryfilename1 = location + "\\" + webhistoryfilename + ".html";
+                string webhistoryfilepath = location + "\\" + webhistoryfilename + ".html";
                 try
                 {
                     DataTable whDt;
@@ -318,7 +318,7 @@ namespace WebHistorian
                         whDt = WebHistoryDataGridView.GetDataTable("SELECT * FROM UrlHistoryItem");
                     else
                         whDt = WebHistoryDataGridView.GetDataTable("SELECT * FROM UrlHistoryItem WHERE " + WebHistoryDataGridView.GetFilterQuery());
-                    DataSetToHtml(whDt, webHistoryTitle, webhistoryfilename1);
+                    DataSetToHtml(whDt, webHistoryTitle, webhistoryfilepath);
                     whDt = null;
                 }
                 catch (Exception ex)
@@ -331,7 +331,7 @@ namespace WebHistorian
             if (ch && CookieHistoryDataGridView.Rows.Count > 0) // if user wants to export cookie history && there are rows in the table
             {
                 string cookieHistoryTitle = "QUARIZO Web Historian - Exported Cookie History - " + DateTime.UtcNow.ToString("u");
-                string cookiehistoryfilename1 = location + "\\" + cookiehistoryfilename + ".html";
+                string cookiehistoryfilepath = location + "\\" + cookiehistoryfilename + ".html";
                 try
                 {
                     DataTable chDt;
@@ -339,7 +339,7 @@ namespace WebHistorian
                         chDt = CookieHistoryDataGridView.GetDataTable("SELECT * FROM CookieHistoryItem");
                     else
                         chDt = CookieHistoryDataGridView.GetDataTable("SELECT * FROM CookieHistoryItem WHERE " + CookieHistoryDataGridView.GetFilterQuery());
-                    DataSetToHtml(chDt, cookieHistoryTitle, cookiehistoryfilename1);
+                    DataSetToHtml(chDt, cookieHistoryTitle, cookiehistoryfilepath);
                     chDt = null;
                 }
                 catch (Exception ex)
@@ -352,7 +352,7 @@ namespace WebHistorian
             if (dh && FileDownloadHistoryDataGridView.Rows.Count > 0) // if user wants to export file download history && there are rows in the table
             {
                 string fileDownloadHistoryTitle = "QUARIZO Web Historian - Exported File Download History - " + DateTime.UtcNow.ToString("u");
-                string filedownloadhistoryfilename1 = location + "\\" + filedownloadhistoryfilename + ".html";
+                string filedownloadhistoryfilepath = location + "\\" + filedownloadhistoryfilename + ".html";
                 try
                 {
                     DataTable dhDt;
@@ -360,7 +360,7 @@ namespace WebHistorian
                         dhDt = FileDownloadHistoryDataGridView.GetDataTable("SELECT * FROM FileDownloadHistoryItem");
                     else
                         dhDt = FileDownloadHistoryDataGridView.GetDataTable("SELECT * FROM FileDownloadHistoryItem WHERE " + FileDownloadHistoryDataGridView.GetFilterQuery());
-                    DataSetToHtml(dhDt, fileDownloadHistoryTitle, filedownloadhistoryfilename1);
+                    DataSetToHtml(dhDt, fileDownloadHistoryTitle, filedownloadhistoryfilepath);
                     dhDt = null;
                 }
                 catch (Exception ex)
@@ -373,7 +373,7 @@ namespace WebHistorian
             if (fh && FormHistoryDataGridView.Rows.Count > 0) // if user wants to export form history && there are rows in the table
             {
                 string formHistoryTitle = "QUARIZO Web Historian - Exported Form History - " + DateTime.UtcNow.ToString("u");
-                string formhistoryfilename1 = location + "\\" + formhistoryfilename + ".html";
+                string formhistoryfilepath = location + "\\" + formhistoryfilename + ".html";
                 try
                 {
                     DataTable fhDt;
@@ -381,7 +381,7 @@ namespace WebHistorian
                         fhDt = FormHistoryDataGridView.GetDataTable("SELECT * FROM FormHistoryItem");
                     else
                         fhDt = FormHistoryDataGridView.GetDataTable("SELECT * FROM FormHistoryItem WHERE " + FormHistoryDataGridView.GetFilterQuery());
-                    DataSetToHtml(fhDt, formHistoryTitle, formhistoryfilename1);
+                    DataSetToHtml(fhDt, formHistoryTitle, formhistoryfilepath);
                     fhDt = null;
                 }
                 catch (Exception ex)

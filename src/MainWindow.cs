@@ -239,7 +239,7 @@ namespace WebHistorian
             columnsWindow.ShowDialog();
         }
 
-        private void AnalyzeButtonClick_Click(object sender, EventArgs e) {
+        private void AnalyzeButton_Click(object sender, EventArgs e) {
             if(!IsDataAvailable()) return;
 
             if(WebHistoryDataGridView.Rows.Count <= 0) {

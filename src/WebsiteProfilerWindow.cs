@@ -473,7 +473,7 @@ namespace WebHistorian
             if (data.Rows.Count != 1) { return; }
             DataRow row = data.Rows[0];
 
-            byte[] byte1 = null;
+            byte[] bytes = null;
             MemoryStream stream = null;
             Image bitmap = null;
             try
@@ -485,10 +485,10 @@ namespace WebHistorian
                 // comparison, and that throw is swallowed by the catch below.
                 if (u.Substring(0, 23) != "data:image/jpeg;base64,") { return; }
                 string s = u.Substring(23, u.Length - 23);
-                byte1 = Convert.FromBase64String(s);
+                bytes = Convert.FromBase64String(s);
 
                 // create stream, bitmap and add raw data to it.
-                stream = new MemoryStream(byte1);
+                stream = new MemoryStream(bytes);
                 // The decoded image is copied, so the copy no longer needs the stream.
                 using (Image decoded = Image.FromStream(stream)) { bitmap = new Bitmap(decoded); }
                 stream.Close();
